@@ -17,9 +17,7 @@ public class ChartBoostController  {
 	
 	public static bool hasCachedInterstitial(CBLocation location)
 	{
-		ChartboostAndroid.hasCachedInterstitial(location);
-		
-		return false;
+		return ChartboostAndroid.hasCachedInterstitial(location);
 	}
 	
 	public static void showInterstitial(CBLocation location)
