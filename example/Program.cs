@@ -33,8 +33,9 @@ class Program
 		wallet.SendMessage("OnGUI");
 
 		// A first screen.
-		FlurryController.startSession(PlatformSettings.GetCurrentPlatformInfo().flurryID);
-		ChartBoostController.init(PlatformSettings.GetCurrentPlatformInfo().ChartBoostID, PlatformSettings.GetCurrentPlatformInfo().ChartBoostSignature, true);
+		PlatformInfo current = PlatformSettings.GetCurrentPlatformInfo();
+		FlurryController.startSession(current.flurryID);
+		ChartBoostController.init(current.ChartBoostID, current.ChartBoostSignature, true);
 		ChartBoostController.cacheInterstitial(CBLocation.Startup);
 		Console.WriteLine("Interstitial cached: " + ChartBoostController.hasCachedInterstitial(CBLocation.Startup));
 		ChartBoostController.showInterstitial(CBLocation.Startup);
@@ -48,7 +49,7 @@ class Program
 		PurchaseController.purchaseProduct("com.example.coins.pack500");
 
 		EtceteraController.ShowAlertWithTitleMessageAndButton("Welcome", "Coin: " + CurrencySystem.CurrencyOwned(CurrencyType.Coin), "OK");
-		NativeCallController.GetInstance().openURL(PlatformSettings.GetCurrentPlatformInfo().marketURL);
+		NativeCallController.GetInstance().openURL(current.marketURL);
 	}
 
 	static PlatformInfo GooglePlayInfo()
