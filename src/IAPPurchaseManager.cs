@@ -43,9 +43,7 @@ public class IAPPurchaseManager : MonoBehaviour
 		GoogleIABManager.billingSupportedEvent += billingSupportedEvent_android;
 		GoogleIABManager.billingNotSupportedEvent += billingNotSupportedEvent_android;
 		GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent_android;
-		// The failure event carries a string, so this binds to the single-string overload that
-		// shares the name, not to the success handler.
-		GoogleIABManager.queryInventoryFailedEvent += queryInventorySucceededEvent_android;
+		GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent_android;
 		GoogleIABManager.purchaseCompleteAwaitingVerificationEvent += purchaseCompleteAwaitingVerificationEvent_android;
 		GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent_android;
 		GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent_android;
@@ -75,7 +73,7 @@ public class IAPPurchaseManager : MonoBehaviour
 		GoogleIABManager.billingSupportedEvent -= billingSupportedEvent_android;
 		GoogleIABManager.billingNotSupportedEvent -= billingNotSupportedEvent_android;
 		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent_android;
-		GoogleIABManager.queryInventoryFailedEvent -= queryInventorySucceededEvent_android;
+		GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent_android;
 		GoogleIABManager.purchaseCompleteAwaitingVerificationEvent -= purchaseCompleteAwaitingVerificationEvent_android;
 		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent_android;
 		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent_android;
@@ -175,7 +173,7 @@ public class IAPPurchaseManager : MonoBehaviour
 	private void billingSupportedEvent_android(){}
 	private void billingNotSupportedEvent_android(string reason){}
 	private void queryInventorySucceededEvent_android(List<GooglePurchase> list_purchase, List<GoogleSkuInfo> list_info){}
-	private void queryInventorySucceededEvent_android(string reason){}
+	private void queryInventoryFailedEvent_android(string reason){}
 	private void purchaseCompleteAwaitingVerificationEvent_android(string s1, string s2){}
 	private void purchaseSucceededEvent_android(GooglePurchase purchase){}
 	private void purchaseFailedEvent_android(string reason){}
