@@ -63,7 +63,7 @@ public class FlurryController : MonoBehaviour {
 		
 	}
 
-	public static void setSessionReportsOnPauseEnabled(bool setSessionReportsOnPauseEnabled)
+	public static void setSessionReportsOnPauseEnabled(bool sendSessionReportsOnPause)
 	{
 			
 	}

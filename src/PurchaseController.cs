@@ -29,14 +29,14 @@ public class PurchaseController
 		GoogleIABManager.consumePurchaseFailedEvent += onConsumePurchaseFailed;
 	}
 
-	static void onConsumePurchaseFailed (string obj)
+	static void onConsumePurchaseFailed (string error)
 	{
-		Debug.Log("! onConsumePurchaseFailed: "+obj);
+		Debug.Log("! onConsumePurchaseFailed: "+error);
 	}
 
-	static void onConsumePurchaseSucceeded (GooglePurchase obj)
+	static void onConsumePurchaseSucceeded (GooglePurchase purchase)
 	{
-		Debug.Log("- onConsumePurchaseSucceeded: "+obj.productId);
+		Debug.Log("- onConsumePurchaseSucceeded: "+purchase.productId);
 	}
 	
 	private static void OnBillingSupportedEventFired()
