@@ -84,7 +84,7 @@ public class PurchaseController
 		// The flag lets the mediator tell a product-list result apart from a restore, which uses
 		// the same inventory query.
 		StoreKitCurrencyMediator.IsFetchingProductList = true;
-		GoogleIAB.queryInventory( PlatformSettings.GetCurrentPlatformInfo().getProductIdentifiers() );
+		GoogleIAB.queryInventory( productIdentifiers );
 	}
 
 	public static void purchaseProduct( string productIdentifier, int quantity = 1 )
